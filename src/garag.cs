@@ -115,19 +115,20 @@ public class garag : MonoBehaviour {
 
 		advertising = PlayerPrefs.GetInt ("advertising");
 		adverB = PlayerPrefs.GetInt ("adverB");
+		adverTime = PlayerPrefs.GetInt ("adverTime");
 
 		// After 5 ad rewards the hour is recorded and adverB set, locking the ad button.
 		if (advertising >= 5 && adverB == 0) {
 						// time is captured once when this object is created, so it does not
 						// advance while the scene stays open.
 						adverTime = time.Hour;
+						PlayerPrefs.SetInt ("adverTime", adverTime);
 						Debug.Log (adverTime);
 						adverB = 1;
 						PlayerPrefs.SetInt ("adverB", adverB);
 				}
 
-		// The lock lifts once the stored hour differs from the current one; adverTime is not
-		// saved, so after a reload it starts at 0 and unlocks unless the hour is 0.
+		// The lock lifts once the saved hour differs from the current one.
 		if (adverB == 1 && adverTime > time.Hour || adverB == 1 && adverTime < time.Hour) {
 			advertising = 0;
 			PlayerPrefs.SetInt ("advertising", advertising);
