@@ -184,10 +184,10 @@ public class posCamera : MonoBehaviour
                 GUI.Label(new Rect(Screen.width / 2f, Screen.height / 1.79f, 0, 0), "100 km/h:      " + Mathf.Round(Move.above100km * 10) / 10, InfoText);
                 GUI.Label(new Rect(Screen.width / 2f, Screen.height / 1.64f, 0, 0), "oncoming lane:      " + Mathf.Round(Move.oncomingLane * 10) / 10, InfoText);
 
-                GUI.Label(new Rect(Screen.width / 1.6f, Screen.height / 2.2f, 0, 0), Mathf.Round(Move.overtaking * 10) + "$", InfoText);
-                GUI.Label(new Rect(Screen.width / 1.6f, Screen.height / 1.98f, 0, 0), Mathf.Round(Move.distance * 125) + "$", InfoText);
-                GUI.Label(new Rect(Screen.width / 1.6f, Screen.height / 1.79f, 0, 0), Mathf.Round(Move.above100km * 5) + "$", InfoText);
-                GUI.Label(new Rect(Screen.width / 1.6f, Screen.height / 1.64f, 0, 0), Mathf.Round(Move.oncomingLane * 8) + "$", InfoText);
+                GUI.Label(new Rect(Screen.width / 1.6f, Screen.height / 2.2f, 0, 0), Mathf.Round(Move.overtaking * 9) + "$", InfoText);
+                GUI.Label(new Rect(Screen.width / 1.6f, Screen.height / 1.98f, 0, 0), Mathf.Round(Move.distance * 120) + "$", InfoText);
+                GUI.Label(new Rect(Screen.width / 1.6f, Screen.height / 1.79f, 0, 0), Mathf.Round(Move.above100km * 4) + "$", InfoText);
+                GUI.Label(new Rect(Screen.width / 1.6f, Screen.height / 1.64f, 0, 0), Mathf.Round(Move.oncomingLane * 7) + "$", InfoText);
 
                 GUI.Label(new Rect(Screen.width / 2f, Screen.height /1.48f, 0, 0), "Total: " + Mathf.Round(moneyLVL) + "$", Text);
 
