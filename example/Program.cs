@@ -14,6 +14,7 @@ while (!PlayerLoop.quit && (line = Console.ReadLine()) != null)
     string[] words = line.Trim().Split(' ', 2);
     string rest = words.Length > 1 ? words[1].Trim() : "";
     string[] xy = rest.Split(' ');
+    int frames = 2;
     bool point = xy.Length == 2 && float.TryParse(xy[0], CultureInfo.InvariantCulture, out _) && float.TryParse(xy[1], CultureInfo.InvariantCulture, out _);
     try
     {
@@ -26,7 +27,7 @@ while (!PlayerLoop.quit && (line = Console.ReadLine()) != null)
             case "release": PlayerLoop.Release(); break;
             case "key": PlayerLoop.Press(Enum.Parse<KeyCode>(rest)); break;
             case "tilt": PlayerLoop.Tilt(Number(rest)); break;
-            case "wait": PlayerLoop.Frames((int)(Number(rest) * 60)); break;
+            case "wait": frames = (int)(Number(rest) * 60); break;
             case "quit": return;
             default:
                 Console.WriteLine("commands: click X Y | click NAME, hold X Y | hold NAME, release, key Escape, tilt X, wait SECONDS, quit");
@@ -38,7 +39,7 @@ while (!PlayerLoop.quit && (line = Console.ReadLine()) != null)
         Console.WriteLine(e.Message);
         continue;
     }
-    PlayerLoop.Frames(2);
+    PlayerLoop.Frames(frames);
     Print();
 }
 
