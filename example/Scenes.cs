@@ -36,12 +36,7 @@ public static class Scenes
 
     static GUIStyle[] Styles(params string[] names) => names.Select(n => new GUIStyle { name = n }).ToArray();
 
-    static BoxCollider Collider(GameObject owner, float x, float y, float z)
-    {
-        var box = owner.AddComponent<BoxCollider>();
-        box.size = new Vector3(x, y, z);
-        return box;
-    }
+    static void Collider(GameObject owner, float x, float y, float z) => owner.AddComponent<BoxCollider>().size = new Vector3(x, y, z);
 
     /// <summary>
     /// The road runs along negative x, lanes at z -8.5, -3, 3 and 8.5. The camera follows the chosen
