@@ -116,11 +116,10 @@ public class garag : MonoBehaviour {
 		advertising = PlayerPrefs.GetInt ("advertising");
 		adverB = PlayerPrefs.GetInt ("adverB");
 		adverTime = PlayerPrefs.GetInt ("adverTime");
+		time = System.DateTime.Now;
 
 		// After 5 ad rewards the hour is recorded and adverB set, locking the ad button.
 		if (advertising >= 5 && adverB == 0) {
-						// time is captured once when this object is created, so it does not
-						// advance while the scene stays open.
 						adverTime = time.Hour;
 						PlayerPrefs.SetInt ("adverTime", adverTime);
 						Debug.Log (adverTime);
@@ -299,8 +298,7 @@ public class garag : MonoBehaviour {
 				PlayerPrefs.SetInt("sociaVK", sociaVK);
 				playerMoney += 1000;
 				PlayerPrefs.SetFloat("playerMoney",playerMoney);
-				// These parts are not escaped, unlike the other share links.
-				Application.OpenURL("http://m.vk.com/share.php?url=" + ApplicationLink + "&title=" + Title + "&description=" + Description);
+				Application.OpenURL("http://m.vk.com/share.php?url=" + WWW.EscapeURL(ApplicationLink) + "&title=" + WWW.EscapeURL(Title) + "&description=" + WWW.EscapeURL(Description));
 
 					}}
 

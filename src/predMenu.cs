@@ -80,10 +80,10 @@ public class predMenu : MonoBehaviour {
         }
         if (GUI.Button(new Rect(10, Screen.height / 1.6f, Screen.width / 16, Screen.height / 10), string.Empty, vk))
         {
-            Application.OpenURL("http://m.vk.com/share.php?url=" + ApplicationLink +
+            Application.OpenURL("http://m.vk.com/share.php?url=" + WWW.EscapeURL(ApplicationLink) +
             
-            "&title=" + Title +
-            "&description=" + Description);
+            "&title=" + WWW.EscapeURL(Title) +
+            "&description=" + WWW.EscapeURL(Description));
         }
         if (GUI.Button(new Rect(10, Screen.height / 2.59f, Screen.width / 16, Screen.height / 10), string.Empty, twit))
         {

@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -101,6 +102,13 @@ public class GarageTests : Game
         Click("Freebuy");
         Assert.Null(Find("advertising"));
         Assert.Equal(DateTime.Now.Hour, PlayerPrefs.GetInt("adverTime"));
+
+        // A garage opened an hour ago and still open lifts the lock of its first hour.
+        DateTime opened = DateTime.Now.AddHours(-1);
+        typeof(garag).GetField("time", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(PlayerLoop.Find<garag>().Single(), opened);
+        PlayerPrefs.SetInt("adverTime", opened.Hour);
+        PlayerLoop.Frames(2);
+        Assert.NotNull(Find("advertising"));
     }
 
     [Theory]

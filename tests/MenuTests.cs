@@ -49,7 +49,7 @@ public class MenuTests : Game
         Assert.Contains("&name=Traffic+Racing+Revolution+4x4&", PlayerLoop.urls[0]);
         Assert.StartsWith("http://twitter.com/intent/tweet?text=The+best+way+to+spend+time.+Chase", PlayerLoop.urls[1]);
         Assert.EndsWith("&lang=en", PlayerLoop.urls[1]);
-        Assert.StartsWith("http://m.vk.com/share.php?url=https://play.google.com/store/apps/details?id=com.example.TR&title=", PlayerLoop.urls[2]);
+        Assert.StartsWith("http://m.vk.com/share.php?url=https%3A%2F%2Fplay.google.com%2Fstore%2Fapps%2Fdetails%3Fid%3Dcom.example.TR&title=Traffic+Racing", PlayerLoop.urls[2]);
     }
 
     [Fact]
