@@ -40,7 +40,6 @@ public class garag : MonoBehaviour {
 
 	bool intrnetAn;
 
-	string idCar = "";
 	public static int idCarL;
 	int price;
 	public int[] priceCar;
@@ -58,10 +57,8 @@ public class garag : MonoBehaviour {
 		ButtonYesNo.fontSize = Screen.width / 50;
 		freebie.fontSize = Screen.width / 75;
 		
-		int first = 1;
-
 		// Car 0 is always marked owned, so there is always a playable car.
-		PlayerPrefs.SetInt("car_0",first);
+		PlayerPrefs.SetInt("car_0",1);
 
 
 	}
@@ -142,7 +139,6 @@ public class garag : MonoBehaviour {
 	
 
 
-				idCar = "car_" + indexCar;
 				idCarL = PlayerPrefs.GetInt ("car_" + indexCar);
 				
 		
@@ -212,8 +208,7 @@ public class garag : MonoBehaviour {
 				// open.
 				if(GUI.Button (new Rect (Screen.width/2.9f, Screen.height/2.3f, Screen.width/8, Screen.height/14), "Yes", ButtonYesNo) && price <= playerMoney){
 					
-					int first = 1;
-					PlayerPrefs.SetInt("car_" + indexCar,first);
+					PlayerPrefs.SetInt("car_" + indexCar,1);
 					playerMoney -= price;
 					PlayerPrefs.SetFloat("playerMoney",playerMoney);
 					bayCar = false;

@@ -8,7 +8,6 @@ public class moveCar : MonoBehaviour {
     /// </summary>
     float speed, sp = 10;
     bool accident;
-    float posZ;
     int modeGame;
     
     void Start ()
@@ -18,8 +17,7 @@ public class moveCar : MonoBehaviour {
         // In mode 2, cars spawned at negative z turn 180° to face oncoming traffic.
         if (modeGame == 2)
         {
-            posZ = transform.position.z;
-            if (posZ < 0)
+            if (transform.position.z < 0)
             {
                 transform.rotation = Quaternion.Euler(0f, transform.rotation.eulerAngles.y - 180, transform.rotation.eulerAngles.z);
             }
