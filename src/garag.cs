@@ -38,12 +38,12 @@ public class garag : MonoBehaviour {
 	int adverTime;
 	int adverB;
 
-	bool intrnetAn;
+	bool internetAvailable;
 
-	public static int idCarL;
+	public static int carOwned;
 	int price;
 	public int[] priceCar;
-	bool bayCar;
+	bool buyCar;
 	// Use this for initialization
 	void Start () {
 
@@ -76,14 +76,14 @@ public class garag : MonoBehaviour {
 		    
 		if(!string.IsNullOrEmpty(www.error))
 		{          
-			intrnetAn = false;
+			internetAvailable = false;
 			
 			
 		}
 		else
 		{
 			
-			intrnetAn = true;
+			internetAvailable = true;
 		}       
 
 	}
@@ -139,7 +139,7 @@ public class garag : MonoBehaviour {
 	
 
 
-				idCarL = PlayerPrefs.GetInt ("car_" + indexCar);
+				carOwned = PlayerPrefs.GetInt ("car_" + indexCar);
 				
 		
 		
@@ -185,22 +185,22 @@ public class garag : MonoBehaviour {
 	void OnGUI(){
 
 		
-		// idCarL 0 means the shown car is not owned, so the buy controls replace the play button.
-		if (idCarL == 0) {
+		// carOwned 0 means the shown car is not owned, so the buy controls replace the play button.
+		if (carOwned == 0) {
 
-			if(bayCar == false){
+			if(buyCar == false){
 				GUI.Label(new Rect(Screen.width /2.4f,Screen.height /3.5f ,Screen.width/6, Screen.height /2.8f),"", clock);
 				
 				if(GUI.Button (new Rect (Screen.width/2.31f, Screen.height/1.5f, Screen.width/7, Screen.height/12), price + "$", ButtonBuy)){
 
-					bayCar = true;
+					buyCar = true;
 				}
 			}
-			if(bayCar == true){
+			if(buyCar == true){
 				GUI.Label(new Rect(Screen.width /3.1f,Screen.height /3.5f ,Screen.width/3, Screen.height /8),"Buy for " + price + "$", BoxBuy);
 				if(GUI.Button (new Rect (Screen.width/1.95f, Screen.height/2.3f, Screen.width/8, Screen.height/14), "No", ButtonYesNo)){
 					
-					bayCar = false;
+					buyCar = false;
 
 				}
 
@@ -211,7 +211,7 @@ public class garag : MonoBehaviour {
 					PlayerPrefs.SetInt("car_" + indexCar,1);
 					playerMoney -= price;
 					PlayerPrefs.SetFloat("playerMoney",playerMoney);
-					bayCar = false;
+					buyCar = false;
 					
 				}
 			}
@@ -221,7 +221,7 @@ public class garag : MonoBehaviour {
 		
 		// Play appears only for an owned car; the selection is saved so the race scene can read
 		// it.
-		if (idCarL != 0 && GUI.Button (new Rect (Screen.width/1.18f, Screen.height/1.15f, Screen.width/8, Screen.height/11), "", play)){
+		if (carOwned != 0 && GUI.Button (new Rect (Screen.width/1.18f, Screen.height/1.15f, Screen.width/8, Screen.height/11), "", play)){
 			loadOpt.loadB = true;
 			PlayerPrefs.SetInt("indexCar",indexCar);
 			Application.LoadLevel ("gameMode");
@@ -299,7 +299,7 @@ public class garag : MonoBehaviour {
 
 			// Each view adds 1 to the count; at 5 the button hides until the hour lock above
 			// clears it.
-			if(advertising < 5 && intrnetAn == true){if( GUI.Button (new Rect (Screen.width / 2.5f, Screen.height / 20, Screen.width / 5, Screen.height / 4), "", social [3]) ){
+			if(advertising < 5 && internetAvailable == true){if( GUI.Button (new Rect (Screen.width / 2.5f, Screen.height / 20, Screen.width / 5, Screen.height / 4), "", social [3]) ){
 					AdmobAd.Instance().ShowInterstitialAd();	         	
 					advertising += 1;
 					PlayerPrefs.SetInt("advertising", advertising);

@@ -200,7 +200,7 @@ public class upgrate : MonoBehaviour {
 	//показ у пользователя
 	void OnGUI() {
 	
-			if(garag.idCarL==1){
+			if(garag.carOwned==1){
 				GUI.Label(new Rect(Screen.width/8,Screen.height/40,0,0),"speed",Text);
 				GUI.Label(new Rect(Screen.width/8,Screen.height/14.5f,0,0),"power",Text);
 				GUI.Label(new Rect(Screen.width/8,Screen.height/8.8f,0,0),"control",Text);
