@@ -3,10 +3,10 @@ using UnityEngine;
 public class moveCar : MonoBehaviour {
 
     /// <summary>
-    /// sp starts at 10, above the top random speed of 2.5, so braking only begins once an
+    /// speedAhead starts at 10, above the top random speed of 2.5, so braking only begins once an
     /// "accident" trigger lowers it.
     /// </summary>
-    float speed, sp = 10;
+    float speed, speedAhead = 10;
     bool accident;
     int modeGame;
     
@@ -30,7 +30,7 @@ public class moveCar : MonoBehaviour {
         {
             transform.Translate(Vector3.forward * speed / 3);
             
-            if (sp <= speed)
+            if (speedAhead <= speed)
             {
                 speed -= 2 * Time.deltaTime;
             }
@@ -43,7 +43,7 @@ public class moveCar : MonoBehaviour {
 
         if (col.tag == "accident")
         {
-            sp = col.gameObject.GetComponent<moveCar>().speed;
+            speedAhead = col.gameObject.GetComponent<moveCar>().speed;
         }
 
         if (col.tag == "destCar")
