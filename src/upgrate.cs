@@ -26,10 +26,10 @@ public class upgrate : MonoBehaviour {
 	float priceSpeed;
 	float priceTorque;
 	float priceControl;
-	float HealthBarLength;
-	float HealthBarSpeed;
-	float HealthBarTorque;
-	float HealthBarControl;
+	float barLength;
+	float speedBar;
+	float torqueBar;
+	float controlBar;
 	float distance;
 	float overtaking;
 	float timeGame;
@@ -62,7 +62,7 @@ public class upgrate : MonoBehaviour {
 		button.fontSize=Screen.width/60;
 		buttonUpgrade.fontSize=Screen.width/70;
 		Text.fontSize=Screen.width/70;
-		HealthBarLength = Screen.width/6;
+		barLength = Screen.width/6;
 		ramka.fontSize=Screen.width/100;
 		progresText.fontSize=Screen.width/100;
 		// Achievement counters and their claimed flags are read once here, so counters saved while
@@ -156,44 +156,44 @@ public class upgrate : MonoBehaviour {
 		// car. Example: car 2 speed level 1 at 1200 px wide gives 200*5/30 = 33.3 px.
 		// Screen.width/6 is integer division, so the bar steps by whole pixels per unit.
 		if(garag.indexCar==0){
-			HealthBarSpeed = Screen.width/6*maxSpeed/30;
-			HealthBarTorque = Screen.width/6*maxTorque/30;
-			HealthBarControl = Screen.width/6*maxControl/30;
+			speedBar = Screen.width/6*maxSpeed/30;
+			torqueBar = Screen.width/6*maxTorque/30;
+			controlBar = Screen.width/6*maxControl/30;
 		}
 		if(garag.indexCar==1){
-			HealthBarSpeed = Screen.width/6*(maxSpeed+3)/30;
-			HealthBarTorque = Screen.width/6*(maxTorque+3)/30;
-			HealthBarControl = Screen.width/6*(maxControl+2)/30;
+			speedBar = Screen.width/6*(maxSpeed+3)/30;
+			torqueBar = Screen.width/6*(maxTorque+3)/30;
+			controlBar = Screen.width/6*(maxControl+2)/30;
 		}
 		if(garag.indexCar==2){
-			HealthBarSpeed = Screen.width/6*(maxSpeed+4)/30;
-			HealthBarTorque = Screen.width/6*(maxTorque+6)/30;
-			HealthBarControl = Screen.width/6*(maxControl+6)/30;
+			speedBar = Screen.width/6*(maxSpeed+4)/30;
+			torqueBar = Screen.width/6*(maxTorque+6)/30;
+			controlBar = Screen.width/6*(maxControl+6)/30;
 		}
 		if(garag.indexCar==3){
-			HealthBarSpeed = Screen.width/6*(maxSpeed+8)/30;
-			HealthBarTorque = Screen.width/6*(maxTorque+9)/30;
-			HealthBarControl = Screen.width/6*(maxControl+7)/30;
+			speedBar = Screen.width/6*(maxSpeed+8)/30;
+			torqueBar = Screen.width/6*(maxTorque+9)/30;
+			controlBar = Screen.width/6*(maxControl+7)/30;
 		}
 		if(garag.indexCar==4){
-			HealthBarSpeed = Screen.width/6*(maxSpeed+10)/30;
-			HealthBarTorque = Screen.width/6*(maxTorque+12)/30;
-			HealthBarControl = Screen.width/6*(maxControl+6)/30;
+			speedBar = Screen.width/6*(maxSpeed+10)/30;
+			torqueBar = Screen.width/6*(maxTorque+12)/30;
+			controlBar = Screen.width/6*(maxControl+6)/30;
 		}
 		if(garag.indexCar==5){
-			HealthBarSpeed = Screen.width/6*(maxSpeed+15)/30;
-			HealthBarTorque = Screen.width/6*(maxTorque+14)/30;
-			HealthBarControl = Screen.width/6*(maxControl+8)/30;
+			speedBar = Screen.width/6*(maxSpeed+15)/30;
+			torqueBar = Screen.width/6*(maxTorque+14)/30;
+			controlBar = Screen.width/6*(maxControl+8)/30;
 		}
 		if(garag.indexCar==6){
-			HealthBarSpeed = Screen.width/6*(maxSpeed+20)/30;
-			HealthBarTorque = Screen.width/6*(maxTorque+20)/30;
-			HealthBarControl = Screen.width/6*(maxControl+12)/30;
+			speedBar = Screen.width/6*(maxSpeed+20)/30;
+			torqueBar = Screen.width/6*(maxTorque+20)/30;
+			controlBar = Screen.width/6*(maxControl+12)/30;
 		}
 		if(garag.indexCar==7){
-			HealthBarSpeed = Screen.width/6*(maxSpeed+6)/30;
-			HealthBarTorque = Screen.width/6*(maxTorque+8)/30;
-			HealthBarControl = Screen.width/6*(maxControl+7)/30;
+			speedBar = Screen.width/6*(maxSpeed+6)/30;
+			torqueBar = Screen.width/6*(maxTorque+8)/30;
+			controlBar = Screen.width/6*(maxControl+7)/30;
 		}
 	}
 	
@@ -207,12 +207,12 @@ public class upgrate : MonoBehaviour {
 				
 				// The filled bar is drawn first and the frame with the "level / 3" text over it,
 				// so the frame stays on top.
-				GUI.Box (new Rect (Screen.width/7.5f, Screen.height/50, HealthBarSpeed,Screen.height/40),string.Empty,polosa);
-				GUI.Box (new Rect(Screen.width/7.5f, Screen.height/50, HealthBarLength, Screen.height/40),maxSpeed+" / 3",ramka);
-				GUI.Box (new Rect(Screen.width/7.5f, Screen.height/16, HealthBarTorque, Screen.height/40),string.Empty,polosa);
-				GUI.Box (new Rect(Screen.width/7.5f, Screen.height/16, HealthBarLength, Screen.height/40),maxTorque+" / 3",ramka);
-				GUI.Box (new Rect(Screen.width/7.5f, Screen.height/9.4f, HealthBarControl, Screen.height/40),string.Empty,polosa);
-				GUI.Box (new Rect(Screen.width/7.5f, Screen.height/9.4f, HealthBarLength, Screen.height/40),maxControl+" / 3",ramka);
+				GUI.Box (new Rect (Screen.width/7.5f, Screen.height/50, speedBar,Screen.height/40),string.Empty,polosa);
+				GUI.Box (new Rect(Screen.width/7.5f, Screen.height/50, barLength, Screen.height/40),maxSpeed+" / 3",ramka);
+				GUI.Box (new Rect(Screen.width/7.5f, Screen.height/16, torqueBar, Screen.height/40),string.Empty,polosa);
+				GUI.Box (new Rect(Screen.width/7.5f, Screen.height/16, barLength, Screen.height/40),maxTorque+" / 3",ramka);
+				GUI.Box (new Rect(Screen.width/7.5f, Screen.height/9.4f, controlBar, Screen.height/40),string.Empty,polosa);
+				GUI.Box (new Rect(Screen.width/7.5f, Screen.height/9.4f, barLength, Screen.height/40),maxControl+" / 3",ramka);
 				
 				// Two buttons share one rect, and only one is drawn per frame because the second
 				// check reads the flag value before any click; the pair acts as a toggle.
